@@ -1,0 +1,59 @@
+using UnityEngine;
+
+public class TurnTurretGun : MonoBehaviour {
+
+	public CNAbstractController RotateJoystick;
+
+	public Transform targetTurret;
+	public Transform targetBullet;
+	public Transform Ushk;
+	public Transform UshkM;
+	
+
+	public float RotationSpeed = 10;
+
+
+	 float Usk;
+	 float DD;
+	
+	// Update is called once per frame
+	void Update () {
+
+		// Usk is written here but not read anywhere in this class.
+		Usk =targetBullet.transform.rotation.y;
+
+		// Angle in degrees between the barrel and this object, used as the elevation limit below.
+		float dre =Quaternion.Angle(targetBullet.rotation, transform.rotation);
+	
+		if (RotateJoystick != null)
+		{
+			float RotationX = RotateJoystick.GetAxis("Horizontal") * RotationSpeed * Time.deltaTime;
+			float RotationY = RotateJoystick.GetAxis("Vertical") * RotationSpeed * Time.deltaTime;
+		
+			targetTurret.Rotate(0, RotationX, 0,Space.World);
+			// DD moves the UshkM marker vertically in step with barrel elevation, kept within
+			// ±0.06 of 0.92.
+			UshkM.transform.position = new Vector3 (0.61f, DD +0.92f, 0);
+		
+			// Raises the barrel only while it is within 6 degrees; DD grows by a 1/80 share of the
+			// rotation, so a step of 0.8 adds 0.01.
+			if (RotationY>0 && dre  < 6) { targetBullet.Rotate(-RotationY, 0, 0);
+											if (dre  <5) {DD+=RotationY/80; dre =0;
+												if(DD>0.06f){DD=0.06f;}
+				}
+				}
+			// With no vertical input and the barrel past 6 degrees, it is pushed back 2 degrees
+			// per frame.
+			if (RotationY==0 && dre  >6) { targetBullet.Rotate(2f, 0, 0);}
+			if (RotationY<0 && dre  <6) { targetBullet.Rotate(-RotationY, 0, 0);
+											if (dre  <5) {DD-=(RotationY*-1)/80;dre  =0; 
+												if(DD<-0.06f){DD=-0.06f;}
+				}
+				}
+
+			if (RotationY<0 && dre  >6) { targetBullet.Rotate(-2, 0, 0);}
+
+		}
+		
+	}
+}
