@@ -3,7 +3,7 @@ using UnityEngine;
 public class L4finishTime : MonoBehaviour {
   public GUIText guiTime;
   public float Dtime = 60;
-  public int CoreLavelTime = 5;
+  public int CoreLavelTime = 6;
 
   void Start () {
     guiTime.guiText.enabled = false;

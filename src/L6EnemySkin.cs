@@ -87,11 +87,11 @@ public class L6EnemySkin : MonoBehaviour {
 				canFire = false;
                 PushkaCurHealth = 0;
                 SoundDestroyEnemy();
+                Core.Scoring += 1;
                 if (PushkaExplFire){
 
-					// Core.Scoring is read but not raised in this class. When it equals CoreLavel
-					// 8, the level is unlocked and scene 3 loads. This runs only when
-					// PushkaExplFire is set.
+					// Scoring is raised before this check, so the kill that brings it to CoreLavel
+					// 8 unlocks the level and loads scene 3. This runs only when PushkaExplFire is set.
 					if (Core.Scoring == CoreLavel ){ // проверка на уровень.
 						// The stored level only ever goes up here.
 						if (PlayerPrefs.GetInt("NextLavel") < CoreLavel){
