@@ -8,10 +8,11 @@ using UnityEngine;
 public static class Program
 {
 	const float Frame = 0.02f;
+	static bool loaded;
 
 	public static void Main()
 	{
-		Engine.SceneBuilder = Scenes.Build;
+		Engine.SceneBuilder = scene => { loaded = true; Scenes.Build(scene); };
 		Engine.LoadNow(0);
 		Engine.Step(Frame);
 		Print();
@@ -20,10 +21,10 @@ public static class Program
 		{
 			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (words.Length == 0) continue;
-			int scene = Application.loadedLevel;
+			loaded = false;
 			string error = Run(words);
 			// A scene loaded by the command gets its first frame, as Unity shows it.
-			if (Application.loadedLevel != scene && !Engine.quit) Engine.Step(Frame);
+			if (loaded && !Engine.quit) Engine.Step(Frame);
 			if (error != null) Console.WriteLine(error);
 			else if (!Engine.quit) Print();
 		}
