@@ -30,10 +30,7 @@ namespace UnityEngine
 		public Vector3 velocity;
 	}
 
-	public struct ContactPoint
-	{
-		public Vector3 point;
-	}
+	public struct ContactPoint { }
 
 	public class Collision
 	{
@@ -75,10 +72,7 @@ namespace UnityEngine
 						Both(a, b, "OnTriggerStay", x => x);
 					}
 					else if (entered && (a.GetComponent<Rigidbody>() || b.GetComponent<Rigidbody>()))
-					{
-						Vector3 point = (a.transform.position + b.transform.position) * 0.5f;
-						Both(a, b, "OnCollisionEnter", x => new Collision { contacts = new[] { new ContactPoint { point = point } } });
-					}
+						Both(a, b, "OnCollisionEnter", x => new Collision { contacts = new[] { new ContactPoint() } });
 				}
 			foreach (var (a, b) in touching.Where(p => !now.Contains(p)).ToArray())
 				if (a.isTrigger || b.isTrigger) Both(a, b, "OnTriggerExit", x => x);
