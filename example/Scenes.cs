@@ -190,8 +190,8 @@ public static class Scenes
 			string[] types = force.Split(':')[1].Split('+');
 			bool enemy = tag == "Unit";
 			int i = enemy ? enemies++ : friends++;
-			// Enemies stand in a row 200 behind the tank, out of range of the flag; trucks, escorts and friendly guns beside it.
-			var go = enemy ? Obj(types[0], null, (i - 5) * 8, -200, tag) : Obj(types[0], null, 15 + i * 8, -5, tag);
+			// Enemies stand in a row 260 behind the tank, out of the howitzers' range of the tank and the flag; trucks, escorts and friendly guns beside it.
+			var go = enemy ? Obj(types[0], null, (i - 5) * 8, -260, tag) : Obj(types[0], null, 15 + i * 8, -5, tag);
 			Collider<Collider>(go, UnitRadius);
 			var skinPart = Inspect(Add(go, types[0]), tank, shell);
 			if (types.Length > 1)
