@@ -64,9 +64,11 @@ public static class Scenes
 	static Component Add(GameObject go, string type, params object[] fields)
 	{
 		var c = go.AddComponent(typeof(Weapons).Assembly.GetType(type, true));
-		for (int i = 0; i < fields.Length; i += 2) c.GetType().GetField((string)fields[i]).SetValue(c, fields[i + 1]);
+		for (int i = 0; i < fields.Length; i += 2) Set(c, (string)fields[i], fields[i + 1]);
 		return c;
 	}
+
+	static void Set(Component c, string field, object value) { c.GetType().GetField(field).SetValue(c, value); }
 
 	static void MainMenu()
 	{
@@ -77,7 +79,7 @@ public static class Scenes
 		foreach (var button in new[] { "NewGame", "Options", "Exit", "OptionsOk" })
 		{
 			var c = Add(Obj(button), "MainMenu", "is" + button + "Button", true, "camera01", camera01, "camera02", camera02);
-			for (int i = 0; i < labels.Length; i++) c.GetType().GetField(labels[i]).SetValue(c, textures[i]);
+			for (int i = 0; i < labels.Length; i++) Set(c, labels[i], textures[i]);
 		}
 		var e = Obj("E"); e.AddComponent<Renderer>();
 		var r = Obj("R"); r.AddComponent<Renderer>();
@@ -93,8 +95,8 @@ public static class Scenes
 		foreach (var button in buttons.Append(exit))
 		{
 			var c = Add(button, "menuLavels", "MexitLavel", exit.transform, "camera03", camera03);
-			for (int n = 1; n <= 10; n++) c.GetType().GetField("Mlavel" + n.ToString("00")).SetValue(c, buttons[n - 1].transform);
-			c.GetType().GetField(button == exit ? "isGameExitButton" : "isGamePlayButton" + button.name.Substring(5).PadLeft(2, '0')).SetValue(c, true);
+			for (int n = 1; n <= 10; n++) Set(c, "Mlavel" + n.ToString("00"), buttons[n - 1].transform);
+			Set(c, button == exit ? "isGameExitButton" : "isGamePlayButton" + button.name.Substring(5).PadLeft(2, '0'), true);
 		}
 	}
 
