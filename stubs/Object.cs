@@ -86,7 +86,7 @@ namespace UnityEngine
 		public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
-			return Engine.objects.Where(o => o && !o.prefab && o.activeInHierarchy && o.tag == tag).ToArray();
+			return Engine.Objects.Where(o => o.activeInHierarchy && o.tag == tag).ToArray();
 		}
 
 		internal void Awaken()
