@@ -71,7 +71,7 @@ public static class Program
 		}
 	}
 
-	/// <summary>The scene, the texts drawn in the last frame, the GUITexts and images shown, the sounds and the saved values.</summary>
+	/// <summary>The scene, the texts drawn in the last frame, the GUITexts and images shown, the images drawn, the sounds and the saved values.</summary>
 	static void Print()
 	{
 		Console.WriteLine("scene " + Application.loadedLevel);
@@ -81,6 +81,8 @@ public static class Program
 		var shown = Engine.Objects.Where(o => o.activeInHierarchy).ToList();
 		foreach (var t in shown.Select(o => o.GetComponent<GUIText>()).Where(t => t != null && t.enabled && t.text != "")) Console.WriteLine("  " + t.text);
 		Console.WriteLine("  shown: " + string.Join(" ", shown.Where(o => o.GetComponent<GUITexture>() is GUITexture t && t.enabled).Select(o => o.name)));
+		var images = Engine.drawn.Where(d => d.what != "box" && string.IsNullOrWhiteSpace(d.text) && d.style != null).Select(d => d.style).ToList();
+		if (images.Count > 0) Console.WriteLine("  drawn: " + string.Join(" ", images));
 		if (Engine.played.Count > 0) Console.WriteLine("  sounds: " + string.Join(" ", Engine.played));
 		Engine.played.Clear();
 		Console.WriteLine("prefs LavelLang=" + PlayerPrefs.GetInt("LavelLang") + " Lavel=" + PlayerPrefs.GetInt("Lavel") + " NextLavel=" + PlayerPrefs.GetInt("NextLavel"));
