@@ -27,7 +27,7 @@ namespace UnityEngine
 	{
 		public static GUISkin skin = new GUISkin();
 
-		static void Record(string what, Rect rect, string text, string style)
+		internal static void Record(string what, Rect rect, string text, string style)
 		{
 			Engine.drawn.Add(new Drawn { what = what, rect = rect, text = text, style = style });
 		}
@@ -43,7 +43,7 @@ namespace UnityEngine
 	{
 		public static void DrawTexture(Rect screenRect, Texture texture, Material mat)
 		{
-			Engine.drawn.Add(new Drawn { what = "texture", rect = screenRect, style = texture == null ? null : texture.name });
+			GUI.Record("texture", screenRect, null, texture == null ? null : texture.name);
 		}
 	}
 
