@@ -55,7 +55,7 @@ PushkaHealthBarLen = (PushkaCurHealth / PushkaMaxHealth);
 		curTarget = SortTargets();
 		
 		// Both limits are exclusive; outside them the enemy neither moves nor reloads.
-		if(attackMinimumDistance < distance && distance < attackMaximumDistance) {		
+		if(curTarget != null && attackMinimumDistance < distance && distance < attackMaximumDistance) {		
 //движение к цели
 myTransform.rotation = Quaternion.Slerp(myTransform.rotation, Quaternion.LookRotation(curTarget.transform.position - myTransform.position), rotationSpeed * Time.deltaTime);
 myTransform.position += myTransform.forward * moveSpeed * Time.deltaTime;

@@ -42,7 +42,7 @@ void Update() {
 		attackForce = Mathf.Sqrt(distance * attackAmmo) / Mathf.Sin(556f/2);    
 		curTarget = SortTargets();
 		
-		if(attackMinimumDistance < distance && distance < attackMaximumDistance) {		
+		if(curTarget != null && attackMinimumDistance < distance && distance < attackMaximumDistance) {		
 		if(reloadTimer > 0)	    reloadTimer -= Time.deltaTime;
         if(reloadTimer < 0) 	reloadTimer = 0;
         if(reloadTimer == 0) 	{

@@ -56,7 +56,7 @@ public class L7EnemySkin : MonoBehaviour {
 			// The nearest target is re-picked every frame. The band check below still uses the
 			// distance to the target held before this call.
 			this.curTarget = SortTargets();
-			if(distance > this.attackMinimumDistance && distance < this.attackMaximumDistance)
+			if(this.curTarget != null && distance > this.attackMinimumDistance && distance < this.attackMaximumDistance)
 			{
 				myTransform.rotation = Quaternion.Slerp(myTransform.rotation, Quaternion.LookRotation(this.curTarget.transform.position - myTransform.position), this.rotationSpeed * Time.deltaTime);
 				myTransform.position += myTransform.forward * this.moveSpeed * Time.deltaTime;

@@ -48,7 +48,7 @@ if(curTarget != null)
 		{
 			var distance = Vector3.Distance(myTransform.position, curTarget.transform.position);
 			curTarget=SortTargets();
-				if(attackMinimumDistance < distance && distance < attackMaximumDistance )
+				if(curTarget != null && attackMinimumDistance < distance && distance < attackMaximumDistance )
 				{
 					myTransform.rotation = Quaternion.Slerp(myTransform.rotation, Quaternion.LookRotation(curTarget.transform.position - myTransform.position), rotationSpeed*Time.deltaTime);
 					myTransform.position += myTransform.forward*moveSpeed*Time.deltaTime;

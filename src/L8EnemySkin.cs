@@ -62,7 +62,7 @@ public class L8EnemySkin : MonoBehaviour
 			// re-pick.
 			curTarget = SortTargets();
 			
-			if (attackMinimumDistance < dist && dist < attackMaximumDistance)
+			if (curTarget != null && attackMinimumDistance < dist && dist < attackMaximumDistance)
 			{
 				myTransform.rotation = Quaternion.Slerp(myTransform.rotation, Quaternion.LookRotation(curTarget.transform.position - myTransform.position), rotationSpeed * Time.deltaTime);
 				myTransform.position += myTransform.forward * moveSpeed * Time.deltaTime;

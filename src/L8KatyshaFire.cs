@@ -43,7 +43,7 @@ public class L8KatyshaFire : MonoBehaviour
 			attackForce = Mathf.Sqrt(dist * attackAmmo) / Mathf.Sin(278);
 
 			curTarget = SortTargets();
-			if (attackMinimumDistance < dist && dist < attackMaximumDistance)
+			if (curTarget != null && attackMinimumDistance < dist && dist < attackMaximumDistance)
 			{
 		
 				if (reloadTimer > 0)

@@ -60,7 +60,7 @@ public class L8TranspSkin : MonoBehaviour
 			
 			// Range is exclusive at both ends, 1 < dist < 150, measured to the target held before
 			// the re-pick above.
-			if (attackMinimumDistance < dist && dist < attackMaximumDistance)
+			if (curTarget != null && attackMinimumDistance < dist && dist < attackMaximumDistance)
 			{
 				myTransform.rotation = Quaternion.Slerp(myTransform.rotation, Quaternion.LookRotation(curTarget.transform.position - myTransform.position), rotationSpeed * Time.deltaTime);
 				myTransform.position += myTransform.forward * moveSpeed * Time.deltaTime;

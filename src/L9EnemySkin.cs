@@ -50,7 +50,7 @@ public class L9EnemySkin : MonoBehaviour {
             float distanceToCurrentTarget = Vector3.Distance(myTransform.position, curTarget.transform.position);
             // The range check below uses the distance to the target held before this re-sort.
             curTarget = SortTargets();
-            if(attackMinimumDistance < distanceToCurrentTarget && distanceToCurrentTarget < attackMaximumDistance) {
+            if(curTarget != null && attackMinimumDistance < distanceToCurrentTarget && distanceToCurrentTarget < attackMaximumDistance) {
                 myTransform.rotation = Quaternion.Slerp(myTransform.rotation, 
                               Quaternion.LookRotation(curTarget.transform.position - myTransform.position),
                               rotationSpeed * Time.deltaTime);

@@ -39,7 +39,7 @@ public class L9GaubicaFire : MonoBehaviour {
             // before the sine divisor.
             attackForce = Mathf.Sqrt(distanceToCurrentTarget * attackAmmo) / Mathf.Sin(278);
             curTarget = SortTargets();
-            if(attackMinimumDistance < distanceToCurrentTarget && distanceToCurrentTarget < attackMaximumDistance) {     
+            if(curTarget != null && attackMinimumDistance < distanceToCurrentTarget && distanceToCurrentTarget < attackMaximumDistance) {     
                 if (reloadTimer > 0 ) {
                     reloadTimer -= Time.deltaTime;
                 }

@@ -45,7 +45,7 @@ public class L9KatyshaSkin : MonoBehaviour {
             curTarget = SortTargets();
             // Outside 5 to 200 units the current target is kept. Inside that range, it is sorted
             // again after the move.
-            if(attackMinimumDistance < distanceToCurrentTarget && distanceToCurrentTarget < attackMaximumDistance) {
+            if(curTarget != null && attackMinimumDistance < distanceToCurrentTarget && distanceToCurrentTarget < attackMaximumDistance) {
                 myTransform.rotation = Quaternion.Slerp(myTransform.rotation, 
                               Quaternion.LookRotation(curTarget.transform.position - myTransform.position),
                               rotationSpeed * Time.deltaTime);

@@ -164,6 +164,13 @@ public class LevelTests
 		Vector3 toTarget = (targets[0].transform.position - (Vector3)hunter.transform.position).normalized;
 		Assert.True(Vector3.Dot(hunter.transform.forward, toTarget) > 0.8f);
 		Assert.Equal(1, Shots(0.4f));
+
+		// The last target loses its tag in range as the reload runs out: the hunter lets it go.
+		var tagged = GameObject.FindGameObjectsWithTag(tag);
+		foreach (var t in tagged) t.tag = "Untagged";
+		launcher.reloadTimer = Frame / 2;
+		Assert.Equal("", Errors(2 * Frame));
+		foreach (var t in tagged) t.tag = tag;
 		if (launcherType == null) return;
 		SetHealth(hunter, 0);
 		Assert.Equal(0, Shots(reload + 1));

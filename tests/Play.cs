@@ -33,6 +33,16 @@ static class Play
 	public static string[] Texts() { return Engine.drawn.Select(d => d.text).Where(t => t != null).ToArray(); }
 	public static int Shells() { return GameObject.FindGameObjectsWithTag("Amm").Length; }
 
+	/// <summary>Steps the frames and returns what the scripts' messages threw, as the engine prints it.</summary>
+	public static string Errors(float seconds)
+	{
+		var was = System.Console.Error;
+		var log = new System.IO.StringWriter();
+		System.Console.SetError(log);
+		try { Frames(seconds); } finally { System.Console.SetError(was); }
+		return log.ToString();
+	}
+
 	public static void Click(string name)
 	{
 		Engine.Click(Find(name));
