@@ -15,6 +15,9 @@ public class L2finishTime : MonoBehaviour {
 	//Если будет пройден 3 уровень в перемен будем равно 3
 	public int CoreLavelTime = 3;
 
+	// The moment already counted, so units inside together count each moment once.
+	float countedTime = -1;
+
 	void Start () {
 	//При старте скрипта - отключаем таймер
 	guiTime.guiText.enabled = false;
@@ -29,7 +32,8 @@ public class L2finishTime : MonoBehaviour {
 			guiTime.guiText.enabled = true;
 
 			//Если таймер показания отчета таймера меньше 60
-			if (Dtime <= 60) {
+			if (Dtime <= 60 && countedTime != Time.time) {
+				countedTime = Time.time;
 				//Включить таймер
 				guiTime.guiText.enabled = true;
 				//Текст таймера равен округленому числу переменной Dtime
@@ -61,7 +65,8 @@ public class L2finishTime : MonoBehaviour {
 	
 	void OnTriggerExit(Collider other){
 		//При выходе с триггера захвата флага - отключаем таймер захвата флага
-		if (other.CompareTag("Unit")){
+		// Another unit that counted this moment still holds the flag.
+		if (other.CompareTag("Unit") && countedTime != Time.time){
 			guiTime.guiText.enabled = false;
 			Dtime = 60;
 		}

@@ -6,11 +6,13 @@ using UnityEngine;
 	public GUIText guiTime;
 		
 		/// <summary>
-		/// Seconds left in the capture; counts down only while a Unit stays inside, and any exit
-		/// resets it to 120.
+		/// Seconds left in the capture; counts down only while a Unit stays inside, and an exit
+		/// that leaves no Unit inside resets it to 120.
 		/// </summary>
 		public float Dtime = 120;
 		public int CoreLavelTime = 6;
+		// The moment already counted, so units inside together count each moment once.
+		float countedTime = -1;
 		
 		
 		// Вызывается перед первым кадром: отключаем его.
@@ -25,7 +27,8 @@ using UnityEngine;
 			if (other.CompareTag("Unit")){
 		
 				// Показать GUIText
-				if(Dtime<=120){
+				if(Dtime<=120 && countedTime != Time.time){
+				countedTime = Time.time;
 				guiTime.guiText.enabled=true;
 				guiTime.text="Захват флага: " + Mathf.Round(Dtime);
 				// At 60 fps this removes about 0.0167 per frame, so 120 takes about two minutes of
@@ -51,7 +54,8 @@ using UnityEngine;
 		// Вызывается после окончания столкновения.
 		void OnTriggerExit(Collider other){
 			// Если объект столкнулся ..
-			if (other.CompareTag("Unit")){
+			// Another unit that counted this moment still holds the flag.
+			if (other.CompareTag("Unit") && countedTime != Time.time){
 			
 				// Убрать видимость GUIText'a
 				guiTime.guiText.enabled=false;

@@ -8,6 +8,8 @@ public class L6finishTime : MonoBehaviour {
     public GUIText guiTime;
     public float Dtime = 5.0f;
     public int CoreLavelTime = 8;
+    // The moment already counted, so trucks inside together count each moment once.
+    float countedTime = -1;
     
 	// Use this for initialization
 	void Start () {
@@ -17,8 +19,9 @@ public class L6finishTime : MonoBehaviour {
     {
         if(other.CompareTag("Transp"))
         {
-            if(Dtime <= 5)
+            if(Dtime <= 5 && countedTime != Time.time)
             {    guiTime.guiText.enabled = true;
+                    countedTime = Time.time;
                     guiTime.text =  "Захват флага: " + Mathf.Round(Dtime);
                     Dtime -= 1.0f * Time.deltaTime;}
             if (Dtime <= 0)
@@ -33,7 +36,8 @@ public class L6finishTime : MonoBehaviour {
         }
     void OnTriggerExit(Collider other)
         {
-            if(other.CompareTag("Transp"))
+            // Another truck that counted this moment still holds the flag.
+            if(other.CompareTag("Transp") && countedTime != Time.time)
             {
                 guiTime.guiText.enabled = false;
                 // Leaving the zone restarts the countdown from 5 seconds.

@@ -3,6 +3,8 @@ using UnityEngine;
 public class L7finishTime : MonoBehaviour {
 public float Dtime= 60;
 public int CoreLavelTime=8;
+// The moment already counted, so units inside together count each moment once.
+float countedTime=-1;
 public GUIText guiTime;
 
 // Use this for initialization
@@ -16,8 +18,9 @@ void OnTriggerStay(Collider other)
 	{
 		// The timer shows and counts down while a unit stays in the zone; 60 seconds of capture
 		// unlocks level CoreLavelTime.
-		if (Dtime<=60)
+		if (Dtime<=60 && countedTime!=Time.time)
 		{
+		countedTime=Time.time;
 		guiTime.guiText.enabled=true;
 		guiTime.text="Захват флага: "+Mathf.Round(Dtime);
 		Dtime-=1*Time.deltaTime;
@@ -38,7 +41,8 @@ void OnTriggerStay(Collider other)
 
 void OnTriggerExit(Collider other)
 {
-   if(other.CompareTag("Unit"))
+   // Another unit that counted this moment still holds the flag.
+   if(other.CompareTag("Unit") && countedTime!=Time.time)
  {
 guiTime.guiText.enabled=false;
 // Leaving the zone resets the capture to a full 60 seconds.

@@ -106,6 +106,17 @@ public class LevelTests
 		holder.position = away;
 		Frames(0.1f);
 		Assert.Equal(full, (float)timer.Dtime);
+		if (tag != "Player")
+		{
+			// Two in the zone count each second once, and one leaving keeps the other's count.
+			var second = GameObject.FindGameObjectsWithTag(tag).First(o => o.transform != holder).transform;
+			holder.position = second.position = flag.position;
+			Frames(1);
+			Assert.InRange((float)timer.Dtime, full - 1.1f, full - 0.9f);
+			second.position = away;
+			Frames(0.1f);
+			Assert.InRange((float)timer.Dtime, full - 1.2f, full - 1f);
+		}
 
 		holder.position = flag.position;
 		timer.Dtime = 0.05f;
