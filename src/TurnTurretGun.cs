@@ -43,15 +43,15 @@ public class TurnTurretGun : MonoBehaviour {
 				}
 				}
 			// With no vertical input and the barrel past 6 degrees, it is pushed back 2 degrees
-			// per frame.
-			if (RotationY==0 && dre  >6) { targetBullet.Rotate(2f, 0, 0);}
+			// per frame, down when it points above the turret and up when below.
+			if (RotationY==0 && dre  >6) { targetBullet.Rotate(targetBullet.forward.y > transform.forward.y ? 2f : -2f, 0, 0);}
 			if (RotationY<0 && dre  <6) { targetBullet.Rotate(-RotationY, 0, 0);
 											if (dre  <5) {DD-=(RotationY*-1)/80;dre  =0; 
 												if(DD<-0.06f){DD=-0.06f;}
 				}
 				}
 
-			if (RotationY<0 && dre  >6) { targetBullet.Rotate(-2, 0, 0);}
+			if (RotationY<0 && dre  >6) { targetBullet.Rotate(targetBullet.forward.y > transform.forward.y ? 2 : -2, 0, 0);}
 
 		}
 		

@@ -57,6 +57,19 @@ public class BattleTests
 		stick.Release();
 		Frames(0.1f);
 		Assert.InRange(Quaternion.Angle(barrel.rotation, turret.rotation), 3.9f, 4.3f);
+
+		// Past the limit either way, the barrel is pushed back toward level.
+		stick.Drag(0, stick.radius);
+		Frames(0.4f);
+		stick.Drag(0, -stick.radius);
+		Frames(0.1f);
+		Assert.InRange(Quaternion.Angle(barrel.rotation, turret.rotation), 3f, 4.5f);
+		Assert.True(barrel.forward.y > 0);
+		for (int i = 0; i < 100 && (barrel.forward.y > 0 || Quaternion.Angle(barrel.rotation, turret.rotation) <= 6); i++) Engine.Step(Frame);
+		stick.Release();
+		Frames(0.1f);
+		Assert.InRange(Quaternion.Angle(barrel.rotation, turret.rotation), 3.9f, 4.3f);
+		Assert.True(barrel.forward.y < 0);
 	}
 
 	[Fact]
