@@ -17,11 +17,12 @@ public class EnterCollision : MonoBehaviour {
 	
 	void OnCollisionEnter(Collision collision) {
 			foreach (ContactPoint contact in collision.contacts) {
-				// Reactivated before copying so each spawned explosion starts active, since Start
-				// hid the original.
+				// Reactivated before copying so the spawned explosion starts active, since Start
+				// hid the original; one explosion for the impact, however many contacts it has.
 				Babah.SetActive(true);
 					GameObject boom = Instantiate(Babah, transform.position, transform.rotation) as GameObject;
 				Destroy(gameObject,1);
+				break;
 			}
 			Destroy(gameObject);		
 	}

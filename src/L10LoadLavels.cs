@@ -88,7 +88,7 @@ public class L10LoadLavels : MonoBehaviour
 	{
 	GUI.skin = load;
 		
-		if (progresLoading <= 100) // рисуем количество в процентах
+		if (progresLoading <= 100 && Event.current.type == EventType.Repaint) // рисуем количество в процентах
 		{
 			// Climbs 25 per second, so the bar fills from 0 past 100 in about 4 seconds; once
 			// above 100 it stops, leaving RoundLoading at 100 or 101.

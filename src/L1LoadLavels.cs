@@ -95,7 +95,7 @@ public class L1LoadLavels : MonoBehaviour {
 		
 		// Display counter rises 25 per second, reaching about 100 after 4 seconds regardless of
 		// real load progress.
-		if (progresLoading <= 100)
+		if (progresLoading <= 100 && Event.current.type == EventType.Repaint)
 		{
 			progresLoading = progresLoading + Time.deltaTime*25;
 			RoundLoading = Mathf.RoundToInt(progresLoading);

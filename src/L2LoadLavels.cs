@@ -87,7 +87,7 @@ public class L2LoadLavels : MonoBehaviour {
 		GUI.skin = load;
 
 		//Если загруженых текст меньше 100 единиц
-		if(progresLoading <= 100){
+		if(progresLoading <= 100 && Event.current.type == EventType.Repaint){
 
 			//С течением времени будет плавно нарастать 100 единиц
 			progresLoading+= Time.deltaTime*25;

@@ -72,7 +72,7 @@ public class L3LoadLavels : MonoBehaviour {
 	void OnGUI(){
 		GUI.skin = load;
 		
-		if(progresLoading <= 100f){
+		if(progresLoading <= 100f && Event.current.type == EventType.Repaint){
 			// This bar is timed, not real progress. At 25 per second it reaches 100 after about 4
 			// seconds.
 			progresLoading += Time.deltaTime * 25;

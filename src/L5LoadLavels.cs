@@ -67,7 +67,7 @@ public class L5LoadLavels : MonoBehaviour {
   }
   void OnGUI(){
     GUI.skin = load;
-    if(progresLoading<=100){
+    if(progresLoading<=100&&Event.current.type==EventType.Repaint){
       // The displayed progress is timed, not real: 25 per second, about four seconds to reach 100.
       progresLoading+=Time.deltaTime*25;
       RoundLoading =  Mathf.RoundToInt(progresLoading);

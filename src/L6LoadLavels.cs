@@ -78,7 +78,7 @@ public class L6LoadLavels : MonoBehaviour {
                 
             // The bar is time-driven, not tied to load progress: 25 units per second reach 100 in
             // about 4 seconds.
-            if(progresLoading <= 100){
+            if(progresLoading <= 100 && Event.current.type == EventType.Repaint){
                 progresLoading += Time.deltaTime * 25;
                 RoundLoading = Mathf.RoundToInt(progresLoading);}
 

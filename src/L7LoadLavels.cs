@@ -90,7 +90,7 @@ public class L7LoadLavels : MonoBehaviour {
 		
 		// The bar fills on a fixed timer of 25 per second, about four seconds to reach 100, and
 		// does not follow the real load progress.
-		if (progresLoading<=100)
+		if (progresLoading<=100&&Event.current.type==EventType.Repaint)
 		{
 		progresLoading+=Time.deltaTime*25;
 		RoundLoading=Mathf.RoundToInt(progresLoading);

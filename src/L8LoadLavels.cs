@@ -69,7 +69,7 @@ public class L8LoadLavels : MonoBehaviour {
 		GUI.skin=load;
 		// The bar fills by 25 per second regardless of real progress, so it reaches 100 in about
 		// four seconds.
-		if(progresLoading<=100){
+		if(progresLoading<=100&&Event.current.type==EventType.Repaint){
 			progresLoading=progresLoading+(Time.deltaTime*25);
 			RoundLoading=Mathf.RoundToInt(progresLoading);
 		}

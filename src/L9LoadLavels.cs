@@ -77,7 +77,7 @@ public class L9LoadLavels : MonoBehaviour {
 		GUI.skin = load;
 		// The bar is timed, not tied to real progress: at 25 per second it reaches 100 after about
 		// 4 seconds.
-		if (progresLoading <= 100) {
+		if (progresLoading <= 100 && Event.current.type == EventType.Repaint) {
 			progresLoading += Time.deltaTime * 25;
 			RoundLoading = Mathf.RoundToInt (progresLoading);
 		}

@@ -60,7 +60,7 @@ public class LoadLavels : MonoBehaviour {
 		GUI.skin = load;
 		
 		// At 25 per second, the timed bar reaches 100 after about 4 seconds.
-		if(progresLoading <= 100f){
+		if(progresLoading <= 100f && Event.current.type == EventType.Repaint){
 			progresLoading += Time.deltaTime * 25;
 			RoundLoading = Mathf.RoundToInt(progresLoading);
 		}
