@@ -2,23 +2,23 @@ using UnityEngine;
 
 public class GuiMiniMap : MonoBehaviour
 {
-	public UnityEngine.RenderTexture miniMapTexture;
-	public UnityEngine.Material miniMapMaterial;
-	public UnityEngine.Texture miniMapRadar;
+	public RenderTexture miniMapTexture;
+	public Material miniMapMaterial;
+	public Texture miniMapRadar;
 	private float offset;
 
 	private void Awake()
 	{
-		this.offset = 10f;
+		offset = 10f;
 	}
 
 	private void OnGUI()
 	{
 		// OnGUI runs several times per frame. Drawing only on Repaint avoids extra draws during
 		// layout and input events.
-		if (UnityEngine.Event.current.type == UnityEngine.EventType.Repaint)
+		if (Event.current.type == EventType.Repaint)
 		{
-			UnityEngine.Graphics.DrawTexture(new UnityEngine.Rect((float) (UnityEngine.Screen.width / 2 - 400), this.offset, 158f, 158f), this.miniMapTexture, this.miniMapMaterial);
+			Graphics.DrawTexture(new Rect(Screen.width / 2 - 400, offset, 158f, 158f), miniMapTexture, miniMapMaterial);
 			
 		}
 		// The 176 px radar frame sits over the 158 px map, 5 px left of it and 10 px above.

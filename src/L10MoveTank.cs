@@ -63,8 +63,8 @@ public class L10MoveTank : MonoBehaviour
 	void Update () 
 	{
 	// Ratios in 0..1 scale the 70-pixel health and fuel bars drawn in OnGUI.
-	myHealthBarLen = (float) myCurHealth/myMaxHealth;
-	myOilBarLen = (float) myCurOil/myMaxOil;
+	myHealthBarLen = myCurHealth/myMaxHealth;
+	myOilBarLen = myCurOil/myMaxOil;
 	
 	MoveOnGround();
 	DistanceToMishen();

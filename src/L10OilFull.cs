@@ -19,11 +19,9 @@ public class L10OilFull : MonoBehaviour
     
     void OnTriggerStay(Collider other)
 	{
-		bool ff = true;
-		 
 	    // Refuels at 10 units per second only while the player stays inside and the zone flag is
 	    // set; the last frame can overfill slightly past the maximum.
-	    if (other.collider.tag == "Player" & OilZ.oilZaprFull == ff & OilCur.myCurOil < OilMax.myMaxOil)
+	    if (other.collider.tag == "Player" & OilZ.oilZaprFull & OilCur.myCurOil < OilMax.myMaxOil)
 		{
 			OilCur.myCurOil = OilCur.myCurOil + (10 * Time.deltaTime);
 		}	

@@ -18,10 +18,8 @@ public class L1OilFull : MonoBehaviour {
 	
 	void OnTriggerStay (Collider other)
 	{
-		bool activ = true;//ТГ канистры
-		
 		// Refills only while the canister's oilZaprFull flag is set and the player is inside.
-		if (other.collider.tag == "Player" & OilZ.oilZaprFull == activ)// Если тег Игрока и ТГ канистры == активность
+		if (other.collider.tag == "Player" & OilZ.oilZaprFull)// Если тег Игрока и ТГ канистры == активность
 		{
 			if(OilCur.myCurOil<OilMax.myMaxOil)
 			{

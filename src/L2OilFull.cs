@@ -26,11 +26,8 @@ public class L2OilFull : MonoBehaviour {
 
 	void OnTriggerStay(Collider other){
 
-		//Ожидаемое состояние заправщика
-		bool copormOil = true;
-
 		//Если тэг триггера oilFull будет равно Player и проверки эквивалента Player включен ли он работающий или нет
-		if(other.collider.tag == "Player" && OilZ.oilZaprFull == copormOil){
+		if(other.collider.tag == "Player" && OilZ.oilZaprFull){
 
 			//Если текущий оил будет меньше чем максимальный оил
 			if(OilCur.myCurOil < OilMax.myMaxOil) {

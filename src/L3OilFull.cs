@@ -14,10 +14,9 @@ public class L3OilFull : MonoBehaviour {
 	
 	}
 	void OnTriggerStay(Collider other){
-		bool m = true;
 		// While the player stays inside and the station is full, fuel is added at 10 per second up
 		// to the maximum.
-		if((other.collider.tag == "Player") && (OilZ.oilZaprFull == m) && (OilCur.myCurOil < OilMax.myMaxOil)){
+		if((other.collider.tag == "Player") && (OilZ.oilZaprFull) && (OilCur.myCurOil < OilMax.myMaxOil)){
 			OilCur.myCurOil += 10 * Time.deltaTime;
 		}
 	}

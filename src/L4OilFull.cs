@@ -11,9 +11,8 @@ public class L4OilFull : MonoBehaviour {
   void Update () {
   }
   void OnTriggerStay (Collider other) {  
-    bool zapr = true;
     // Refuelling happens only while the depot's oilZaprFull flag is true.
-    if(other.collider.tag=="Player" & OilZ.oilZaprFull == zapr){    
+    if(other.collider.tag=="Player" & OilZ.oilZaprFull){    
       if(OilCur.myCurOil<OilMax.myMaxOil){
         // Refills at 10 units per second and may overshoot myMaxOil by one frame's worth.
         OilCur.myCurOil += 10f*Time.deltaTime;

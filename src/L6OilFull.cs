@@ -20,9 +20,8 @@ public class L6OilFull : MonoBehaviour {
 	}
     void OnTriggerStay(Collider other)
     {
-        bool full = true;
 		// Adds 10 fuel per second while the zone's flag is true and the tank is below maximum.
-		if(other.collider.tag == "Player" & OilZ.oilZaprFull == full & OilCur.myCurOil < OilMax.myMaxOil)
+		if(other.collider.tag == "Player" & OilZ.oilZaprFull & OilCur.myCurOil < OilMax.myMaxOil)
                 {OilCur.myCurOil += 10.0f * Time.deltaTime;} 
 	}    
 }

@@ -16,9 +16,8 @@ void OnTriggerStay(Collider other)
 {
 	// Refuels at 10 units per second while the player stays in the zone and its oilZaprFull flag
 	// is true.
-	bool TrFull=true;
 	// Refilling stops only after passing the maximum, so fuel can overshoot by one frame's amount.
-	if (other.collider.tag=="Player" && OilZ.oilZaprFull==TrFull && OilCur.myCurOil < OilMax.myMaxOil)
+	if (other.collider.tag=="Player" && OilZ.oilZaprFull && OilCur.myCurOil < OilMax.myMaxOil)
 	{
 	OilCur.myCurOil+=10*Time.deltaTime;
 	}

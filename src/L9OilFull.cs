@@ -18,10 +18,8 @@ public class L9OilFull : MonoBehaviour {
 	
 	void OnTriggerStay (Collider other)
 	{
-		bool activ = true;
-		
 		// Refills only while the canister's oilZaprFull flag is set and the player stands inside.
-		if (other.collider.tag == "Player" & OilZ.oilZaprFull == activ)
+		if (other.collider.tag == "Player" & OilZ.oilZaprFull)
 		{
 			if(OilCur.myCurOil<OilMax.myMaxOil)
 			{

@@ -6,7 +6,7 @@ public class L9TranspSkin : MonoBehaviour
 {
 	public const float reloadCooldown = 2.5f;
 	public int moveSpeed = 3;
-	public UnityEngine.GameObject[] targets;
+	public GameObject[] targets;
 	public float attackMaximumDistance = 150f;
 	public float attackMinimumDistance = 1f;
 	public float reloadTimer = 2.5f;

@@ -17,10 +17,9 @@ public class OilFull : MonoBehaviour {
 	/// </summary>
 	void OnTriggerStay(Collider other){
 
-		bool myColliderTrue = true;
 		// The check happens before the add, so one step can push current fuel slightly past the
 		// maximum.
-		if (other.collider.tag=="Player" & OilZ.oilZaprFull == myColliderTrue && OilCur.myCurOil < OilMax.myMaxOil ) {
+		if (other.collider.tag=="Player" & OilZ.oilZaprFull && OilCur.myCurOil < OilMax.myMaxOil ) {
 				OilCur.myCurOil+= 10 * Time.deltaTime;
 			}
 	}
