@@ -133,9 +133,9 @@ public GameObject SortTargets() {
         float distance  = 0f;
         GameObject target = null ;
 
-        List<GameObject> allCopImg = GameObject.FindGameObjectsWithTag("Player").ToList();
+        List<GameObject> possibleTargets = GameObject.FindGameObjectsWithTag("Player").ToList();
 
-        foreach(GameObject go in allCopImg) {
+        foreach(GameObject go in possibleTargets) {
  if(Vector3.Distance(go.transform.position, myTransform.position) < distance || distance == 0f) {
             distance = Vector3.Distance(go.transform.position, myTransform.position);
             target = go;

@@ -74,9 +74,9 @@ public GameObject SortTargets() {
         float distance  = 0f;
         GameObject target = null ;
         // Nearest "Unit" object, or null when none exists.
-        List<GameObject> allCopImg = GameObject.FindGameObjectsWithTag("Unit").ToList();
+        List<GameObject> possibleTargets = GameObject.FindGameObjectsWithTag("Unit").ToList();
 
-        foreach(GameObject go in allCopImg) {
+        foreach(GameObject go in possibleTargets) {
  if(Vector3.Distance(go.transform.position, myTransform.position) < distance || distance == 0f) {
             distance = Vector3.Distance(go.transform.position, myTransform.position);
             target = go;

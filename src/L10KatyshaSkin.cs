@@ -111,16 +111,16 @@ public class L10KatyshaSkin : MonoBehaviour
     /// </summary>
     public GameObject SortTargets()
     {
-        float closetDistance = 0;
+        float closestDistance = 0;
         GameObject target = null;
 
         var Playertargets = GameObject.FindGameObjectsWithTag("Unit").ToList();
 
         foreach (GameObject go in Playertargets)
         {
-            if (Vector3.Distance(go.transform.position, myTransform.position) < closetDistance || closetDistance == 0)
+            if (Vector3.Distance(go.transform.position, myTransform.position) < closestDistance || closestDistance == 0)
             {
-                closetDistance = Vector3.Distance(go.transform.position, myTransform.position);
+                closestDistance = Vector3.Distance(go.transform.position, myTransform.position);
                 target = go;
             }
         }

@@ -150,7 +150,7 @@ public class L10TranspSkin : MonoBehaviour
 
     public GameObject SortTargets()
     {
-        float closetDistance = 0;
+        float closestDistance = 0;
         GameObject target = null;
 
         var Playertargets = GameObject.FindGameObjectsWithTag("Unit").ToList();
@@ -158,9 +158,9 @@ public class L10TranspSkin : MonoBehaviour
         foreach (GameObject go in Playertargets)
         {
             // Zero marks "no candidate yet", so the first unit found is always taken.
-            if (Vector3.Distance(go.transform.position, myTransform.position) < closetDistance || closetDistance == 0)
+            if (Vector3.Distance(go.transform.position, myTransform.position) < closestDistance || closestDistance == 0)
             {
-                closetDistance = Vector3.Distance(go.transform.position, myTransform.position);
+                closestDistance = Vector3.Distance(go.transform.position, myTransform.position);
                 target = go;
             }
         }

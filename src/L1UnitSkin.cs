@@ -91,8 +91,8 @@ Application.LoadLevel(3);
 }
 
 if(unitExplFire){
-					var check = GetComponentInChildren<L1EnemyFire>();
-					check.active = false;
+					var enemyFire = GetComponentInChildren<L1EnemyFire>();
+					enemyFire.active = false;
 					
 					//Is fire
 					unitExplFire.SetActive(true);

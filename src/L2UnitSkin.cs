@@ -91,8 +91,8 @@ public class L2UnitSkin : MonoBehaviour {
 				// The fire and minimap are handled only when an explosion object is assigned. The
 				// minimap is removed after a 1-second delay.
 				if(unitExplFire){
-					var check = GetComponentInChildren<L2EnemyFire>();
-					check.active = false;
+					var enemyFire = GetComponentInChildren<L2EnemyFire>();
+					enemyFire.active = false;
 					
 					//Is fire
 					unitExplFire.SetActive(true);

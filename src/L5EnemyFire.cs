@@ -35,17 +35,17 @@ public class L5EnemyFire : MonoBehaviour {
   void FireEnemy(){
     // No shells are fired once the player's health is zero.
     if(PlCurHealth.myCurHealth>0){
-      Rigidbody obj9 = Instantiate(unitAmmo,transform.position,transform.rotation) as Rigidbody;
-      obj9.velocity = transform.TransformDirection(Vector3.forward*100);
+      Rigidbody shot = Instantiate(unitAmmo,transform.position,transform.rotation) as Rigidbody;
+      shot.velocity = transform.TransformDirection(Vector3.forward*100);
       SoundPlayEnemy();
     }
   }
 
   void Attack(){
     float dist = Vector3.Distance(target.transform.position, transform.position);
-    Vector3 dd = (target.transform.position - transform.position).normalized;
+    Vector3 dir = (target.transform.position - transform.position).normalized;
     // Positive dot product means the target is in the front half-space of the enemy.
-    float direction = Vector3.Dot(dd,transform.forward);
+    float direction = Vector3.Dot(dir,transform.forward);
     if(dist < 50 && direction > 0){
       FireEnemy();
     }

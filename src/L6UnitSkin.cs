@@ -74,8 +74,8 @@ public class L6UnitSkin : MonoBehaviour
 				
 				if(unitExplFire)
 				{
-					L6EnemyFire tempPrewiew = GetComponentInChildren<L6EnemyFire>();
-					tempPrewiew.active = false;
+					L6EnemyFire enemyFire = GetComponentInChildren<L6EnemyFire>();
+					enemyFire.active = false;
 					unitExplFire.SetActive(true);
 					
 					Destroy (unitMiniMap, 1.0f);

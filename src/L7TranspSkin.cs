@@ -115,15 +115,15 @@ if(curTarget != null)
  public GameObject SortTargets(){
 		// Zero marks "no candidate yet", so the first unit is always taken before any distances
 		// are compared.
-		float nearestDistanceSqr = 0;
+		float nearestDistance = 0;
 		GameObject potentialTarget = null;
 		var PushkaenemyUnits = GameObject.FindGameObjectsWithTag("Unit");
 List < GameObject > targets = PushkaenemyUnits.ToList < GameObject > ();
 	
 		foreach(GameObject potentialTargetObject in targets){
-			if(Vector3.Distance(potentialTargetObject.transform.position, myTransform.position) < nearestDistanceSqr || nearestDistanceSqr == 0)
+			if(Vector3.Distance(potentialTargetObject.transform.position, myTransform.position) < nearestDistance || nearestDistance == 0)
 				{
-				nearestDistanceSqr = Vector3.Distance(potentialTargetObject.transform.position, myTransform.position);
+				nearestDistance = Vector3.Distance(potentialTargetObject.transform.position, myTransform.position);
 				potentialTarget = potentialTargetObject;
 				}
 	}

@@ -84,8 +84,8 @@ public class L8UnitSkin : MonoBehaviour {
                 }
 
                 if (unitExplFire) {
-                    L8EnemyFire PlayerFireFalse = (L8EnemyFire)GetComponentInChildren(typeof(L8EnemyFire));
-                    PlayerFireFalse.active = false;
+                    L8EnemyFire enemyFire = (L8EnemyFire)GetComponentInChildren(typeof(L8EnemyFire));
+                    enemyFire.active = false;
                     unitExplFire.SetActive(true);
                     Destroy(unitMiniMap, 1);
                     moveSpeed = 0;
