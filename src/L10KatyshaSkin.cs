@@ -135,18 +135,18 @@ public class L10KatyshaSkin : MonoBehaviour
     private void OnGUI()
     {
         GUI.skin = PushkaSkin;
-        Vector3 camPos = Camera.main.WorldToScreenPoint(gameObject.transform.position);
+        Vector3 screenPos = Camera.main.WorldToScreenPoint(gameObject.transform.position);
         // The bar is skipped when behind the camera; GUI y grows downward, hence the flip from
         // screen height.
-        Vector3 dist = Camera.main.transform.InverseTransformPoint(transform.position);
+        Vector3 localPos = Camera.main.transform.InverseTransformPoint(transform.position);
 
         //  Отображаем HealthBar Gui
-        if (dist.z > 0)
+        if (localPos.z > 0)
         {
-            Rect basepos = new Rect(camPos.x - Pushkawidth, Screen.height - camPos.y - Pushkaheight, 60, 15);
-            GUI.Box(new Rect(camPos.x - Pushkawidth, Screen.height - camPos.y - Pushkaheight, 60 * PushkaHealthBarLen, 15), " ", GUI.skin.GetStyle("xpEnemy"));
+            Rect basepos = new Rect(screenPos.x - Pushkawidth, Screen.height - screenPos.y - Pushkaheight, 60, 15);
+            GUI.Box(new Rect(screenPos.x - Pushkawidth, Screen.height - screenPos.y - Pushkaheight, 60 * PushkaHealthBarLen, 15), " ", GUI.skin.GetStyle("xpEnemy"));
             GUI.Box(basepos, " ", GUI.skin.GetStyle("bar"));
-            GUI.Label(new Rect(camPos.x - Pushkawidth + 20, Screen.height - camPos.y - Pushkaheight - 20, 60, 40), " " + PushkaCurHealth);
+            GUI.Label(new Rect(screenPos.x - Pushkawidth + 20, Screen.height - screenPos.y - Pushkaheight - 20, 60, 40), " " + PushkaCurHealth);
         }
     }
 }

@@ -214,13 +214,13 @@ void MoveOnGround() // Движение по земле
 	 
 	GUI.skin = mySkin;
 	
-	Rect barShadRectY = new Rect (Screen.width/2 - 5, 60, 70 , 15);
-    Rect barShadRectXP = new Rect (Screen.width/2 - 135, 60, 70 , 15);
+	Rect barShadRectHealth = new Rect (Screen.width/2 - 5, 60, 70 , 15);
+    Rect barShadRectOil = new Rect (Screen.width/2 - 135, 60, 70 , 15);
     
     GUI.Box (new Rect (Screen.width/2 - 5, 60, 70 * myHealthBarLen, 15), " ", GUI.skin.GetStyle ("fon"));
-    GUI.Box (barShadRectY, " ", GUI.skin.GetStyle ("bar"));
+    GUI.Box (barShadRectHealth, " ", GUI.skin.GetStyle ("bar"));
 	GUI.Box (new Rect (Screen.width/2 - 135, 60, 70 * myOilBarLen, 15) , " ", GUI.skin.GetStyle ("oil"));
-	GUI.Box (barShadRectXP, " ", GUI.skin.GetStyle ("bar"));
+	GUI.Box (barShadRectOil, " ", GUI.skin.GetStyle ("bar"));
 	
 	if (PlayerPrefs.GetInt("LavelLang") == 0)
 	{

@@ -113,12 +113,12 @@ public class L1LoadLavels : MonoBehaviour {
 		if (AsOP != null)
 		{			
 			//Место состояния полоски загрузки уровня
-			Rect eBarEnemyHealth = new Rect(Screen.width/2-50,Screen.height/2+200, 100, 20);//Cозданы полоски перемещения
+			Rect ProgresBar = new Rect(Screen.width/2-50,Screen.height/2+200, 100, 20);//Cозданы полоски перемещения
 			//Полоса\здоровья +++++++++++++++++++++++++++++++
 			
 			GUI.Box(new Rect(Screen.width/2-50,Screen.height/2+200,1*RoundLoading,20), " ", GUI.skin.GetStyle("xpEnemy"));
 			//Вывод Полоски+++++++++++++++++++++++++++++
-			GUI.Box(eBarEnemyHealth, " ", GUI.skin.GetStyle("bar"));
+			GUI.Box(ProgresBar, " ", GUI.skin.GetStyle("bar"));
 		}
 		
 	}

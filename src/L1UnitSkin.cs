@@ -151,10 +151,10 @@ if(unitExplFire){
 		//Translate 3d position to screen space
 		Vector3 screenPos = Camera.main.WorldToScreenPoint(gameObject.transform.position);
 		//Convert world point to local space
-		Vector3 screenC = Camera.main.transform.InverseTransformPoint(transform.position);
+		Vector3 localPos = Camera.main.transform.InverseTransformPoint(transform.position);
 		
 		//Check - if unit is in distance
-		if(screenC.z > 0){
+		if(localPos.z > 0){
 			//GUI box health
 			Rect r = new Rect( screenPos.x - unitwidth, Screen.height - screenPos.y - unitheight, 60, 15);
         	// The fill width is 60 × the health ratio, so 50 of 80 gives 37.5 pixels. GUI y runs

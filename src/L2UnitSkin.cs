@@ -150,10 +150,10 @@ public class L2UnitSkin : MonoBehaviour {
 		//Translate 3d position to screen space
 		Vector3 screenPos = Camera.main.WorldToScreenPoint(gameObject.transform.position);
 		//Convert world point to local space
-		Vector3 screenC = Camera.main.transform.InverseTransformPoint(transform.position);
+		Vector3 localPos = Camera.main.transform.InverseTransformPoint(transform.position);
 		
 		//Check - if unit is in distance
-		if(screenC.z > 0){
+		if(localPos.z > 0){
 			//GUI box health
 			Rect r = new Rect( screenPos.x - unitwidth, Screen.height - screenPos.y - unitheight, 60, 15);
 			GUI.Box(new Rect( screenPos.x - unitwidth, Screen.height - screenPos.y - unitheight, (60) * (unitHealthBarLen), 15), " ", GUI.skin.GetStyle("xpEnemy"));

@@ -147,7 +147,7 @@ public class L4UnitSkin : MonoBehaviour {
     void OnGUI()
     {
         GUI.skin = unitSkin;
-        Vector3 worldPos = Camera.main.WorldToScreenPoint(this.gameObject.transform.position);
+        Vector3 screenPos = Camera.main.WorldToScreenPoint(this.gameObject.transform.position);
         var localPos = Camera.main.transform.InverseTransformPoint(transform.position); 
         
         // Points behind the camera would also get screen coordinates, so the bar is drawn only
@@ -156,10 +156,10 @@ public class L4UnitSkin : MonoBehaviour {
         {
             // GUI rectangles count y from the top while screen points count from the bottom, hence
             // Screen.height - y.
-            Rect unitbox = new Rect(worldPos.x - unitwidth, Screen.height - worldPos.y - unitheight, 60, 15);
-            GUI.Box(new Rect(worldPos.x - unitwidth, Screen.height - worldPos.y - unitheight, (60 * unitHealthBarLen), 15), " ", GUI.skin.GetStyle("xpEnemy"));   
+            Rect unitbox = new Rect(screenPos.x - unitwidth, Screen.height - screenPos.y - unitheight, 60, 15);
+            GUI.Box(new Rect(screenPos.x - unitwidth, Screen.height - screenPos.y - unitheight, (60 * unitHealthBarLen), 15), " ", GUI.skin.GetStyle("xpEnemy"));   
             GUI.Box(unitbox, " ", GUI.skin.GetStyle("bar")); 
-            GUI.Label(new Rect(worldPos.x - unitwidth + 20, Screen.height - worldPos.y - unitheight - 20, 60, 40), " " + unitCurHealth); 
+            GUI.Label(new Rect(screenPos.x - unitwidth + 20, Screen.height - screenPos.y - unitheight - 20, 60, 40), " " + unitCurHealth); 
         }
     }
 

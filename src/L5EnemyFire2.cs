@@ -131,18 +131,18 @@ public GameObject SortTargets() {
     void OnGUI()
     {
         GUI.skin = PushkaSkin;
-        Vector3 worldPos = Camera.main.WorldToScreenPoint(this.gameObject.transform.position);
+        Vector3 screenPos = Camera.main.WorldToScreenPoint(this.gameObject.transform.position);
         var localPos = Camera.main.transform.InverseTransformPoint(transform.position); 
         
         if (localPos.z > 0f)
         {
      
-            Rect Pushkabox = new Rect(worldPos.x - Pushkawidth, Screen.height - worldPos.y - Pushkaheight, 60, 15);
+            Rect Pushkabox = new Rect(screenPos.x - Pushkawidth, Screen.height - screenPos.y - Pushkaheight, 60, 15);
       
             //Enemy1
-            GUI.Box(new Rect(worldPos.x - Pushkawidth, Screen.height - worldPos.y - Pushkaheight, (60 * PushkaHealthBarLen), 15), " ", GUI.skin.GetStyle("xpEnemy"));   
+            GUI.Box(new Rect(screenPos.x - Pushkawidth, Screen.height - screenPos.y - Pushkaheight, (60 * PushkaHealthBarLen), 15), " ", GUI.skin.GetStyle("xpEnemy"));   
             GUI.Box(Pushkabox, " ", GUI.skin.GetStyle("bar")); 
-            GUI.Label(new Rect(worldPos.x - Pushkawidth + 20, Screen.height - worldPos.y - Pushkaheight - 20, 60, 40), " " + PushkaCurHealth); 
+            GUI.Label(new Rect(screenPos.x - Pushkawidth + 20, Screen.height - screenPos.y - Pushkaheight - 20, 60, 40), " " + PushkaCurHealth); 
             
 
         }

@@ -105,10 +105,10 @@ public class L5PushkaSkin : MonoBehaviour {
 		GUI.skin =  PushkaSkin; 
 		
 		Vector3 wts = Camera.main.WorldToScreenPoint(gameObject.transform.position);
-		Vector3 dir = Camera.main.transform.InverseTransformPoint(transform.position);		
+		Vector3 localPos = Camera.main.transform.InverseTransformPoint(transform.position);		
 		// The bar is drawn only while the turret is in front of the camera. Behind it,
 		// WorldToScreenPoint gives a mirrored position.
-		if (dir.z > 0) { 
+		if (localPos.z > 0) { 
 			// GUI y runs down from the top and screen y runs up from the bottom, hence
 			// Screen.height - wts.y.
 			Rect r = new Rect(wts.x - Pushkawidth, Screen.height - wts.y - Pushkaheight, 60, 15); 

@@ -116,8 +116,8 @@ public class L5UnitSkin : MonoBehaviour
 		GUI.skin =  unitSkin; 
 		
 		Vector3 wts = Camera.main.WorldToScreenPoint(gameObject.transform.position);
-		Vector3 dir = Camera.main.transform.InverseTransformPoint(transform.position);		
-		if (dir.z > 0) { 
+		Vector3 localPos = Camera.main.transform.InverseTransformPoint(transform.position);		
+		if (localPos.z > 0) { 
 			Rect r = new Rect(wts.x - unitwidth, Screen.height - wts.y - unitheight, 60, 15); 
 			GUI.Box(new Rect(wts.x - unitwidth, Screen.height - wts.y - unitheight, 60 * unitHealthBarLen, 15), " ", GUI.skin.GetStyle("xpEnemy")); 
 			GUI.Box(r, " ", GUI.skin.GetStyle("bar")); 

@@ -153,10 +153,10 @@ public class L6EnemySkin : MonoBehaviour {
 		GUI.skin =  PushkaSkin; 
 		
 		Vector3 wts = Camera.main.WorldToScreenPoint(gameObject.transform.position);
-		Vector3 dir = Camera.main.transform.InverseTransformPoint(transform.position);		
+		Vector3 localPos = Camera.main.transform.InverseTransformPoint(transform.position);		
 		// The bar is drawn only in front of the camera. GUI y starts at the top, hence
 		// Screen.height - wts.y.
-		if (dir.z > 0) { 
+		if (localPos.z > 0) { 
 			Rect r = new Rect(wts.x - Pushkawidth, Screen.height - wts.y - Pushkaheight, 60, 15); 
 			GUI.Box(new Rect(wts.x - Pushkawidth, Screen.height - wts.y - Pushkaheight, 60 * PushkaHealthBarLen, 15), " ", GUI.skin.GetStyle("xpEnemy")); 
 			GUI.Box(r, " ", GUI.skin.GetStyle("bar")); 

@@ -99,10 +99,10 @@ public class L6Gruzovik : MonoBehaviour
 		GUI.skin =  unitSkin; 
 		
 		Vector3 wts = Camera.main.WorldToScreenPoint(gameObject.transform.position);
-		Vector3 dir = Camera.main.transform.InverseTransformPoint(transform.position);		
+		Vector3 localPos = Camera.main.transform.InverseTransformPoint(transform.position);		
 		// The bar is drawn only in front of the camera. GUI y starts at the top, hence
 		// Screen.height - wts.y.
-		if (dir.z > 0) { 
+		if (localPos.z > 0) { 
 			Rect r = new Rect(wts.x - unitwidth, Screen.height - wts.y - unitheight, 60, 15); 
 			GUI.Box(new Rect(wts.x - unitwidth, Screen.height - wts.y - unitheight, 60 * unitHealthBarLen, 15), " ", GUI.skin.GetStyle("xpEnemy")); 
 			GUI.Box(r, " ", GUI.skin.GetStyle("bar")); 

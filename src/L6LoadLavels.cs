@@ -89,11 +89,11 @@ public class L6LoadLavels : MonoBehaviour {
             }
                 if(AsOP != null){      
                 
-           Rect PlDamage = new Rect(Screen.width/2-50, Screen.height/2+200, 100, 20);     
+           Rect ProgresBar = new Rect(Screen.width/2-50, Screen.height/2+200, 100, 20);     
            
          // Fill width equals RoundLoading in pixels, so 100 fills the 100-pixel frame drawn next.
          GUI.Box(new Rect(Screen.width/2-50, Screen.height/2+200, 1*RoundLoading, 20), " ", GUI.skin.GetStyle("xpEnemy")); 
-         GUI.Box(PlDamage, " ", GUI.skin.GetStyle("bar"));
+         GUI.Box(ProgresBar, " ", GUI.skin.GetStyle("bar"));
          
         }}}
 }

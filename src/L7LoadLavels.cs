@@ -106,11 +106,11 @@ public class L7LoadLavels : MonoBehaviour {
 		
 		if (AsOP!=null)
 		{
-		Rect XP = new Rect(Screen.width/2-50,Screen.height/2+200,100,20);
+		Rect ProgresBar = new Rect(Screen.width/2-50,Screen.height/2+200,100,20);
 		 // Bar width equals RoundLoading in pixels, at most about 101 against the 100-pixel frame
 		 // drawn over it.
 		 GUI.Box(new Rect(Screen.width/2-50,Screen.height/2+200,1*RoundLoading,20)," ",GUI.skin.GetStyle("xpEnemy"));
-		 GUI.Box(XP," ",GUI.skin.GetStyle("bar"));
+		 GUI.Box(ProgresBar," ",GUI.skin.GetStyle("bar"));
 		}
 
 	}

@@ -182,14 +182,14 @@ if (tankPricel.activeSelf){
 GUI.Label(new Rect(Screen.width/2+80,Screen.height/2,100,100),"Dist:"+distMishen);
 }
 GUI.skin = mySkin;
-Rect HpEnemy = new Rect(Screen.width/2-5,60,70,15);
-Rect XP = new Rect(Screen.width/2-135,60,70,15);
+Rect GuiHealth = new Rect(Screen.width/2-5,60,70,15);
+Rect GuiOil = new Rect(Screen.width/2-135,60,70,15);
  // Fill widths scale the 70-pixel frame by a 0..1 ratio, for example 40 of 80 health gives 35
  // pixels.
  GUI.Box(new Rect(Screen.width/2-5,60,70*myHealthBarLen,15)," ",GUI.skin.GetStyle("fon"));
- GUI.Box(HpEnemy," ",GUI.skin.GetStyle("bar"));
+ GUI.Box(GuiHealth," ",GUI.skin.GetStyle("bar"));
  GUI.Box(new Rect(Screen.width/2-135,60,70*myOilBarLen,15)," ",GUI.skin.GetStyle("oil"));
- GUI.Box(XP," ",GUI.skin.GetStyle("bar"));
+ GUI.Box(GuiOil," ",GUI.skin.GetStyle("bar"));
  
  if (PlayerPrefs.GetInt("LavelLang") == 0)
 {

@@ -217,10 +217,10 @@ public class L8EnemySkin : MonoBehaviour
 		Vector3 point = Camera.main.WorldToScreenPoint(gameObject.transform.position);
 
 		// конвертирование глобальных позиций в локальные
-		var center = Camera.main.transform.InverseTransformPoint(transform.position);
+		var localPos = Camera.main.transform.InverseTransformPoint(transform.position);
 
 		// обработка объектов, попадающих в поле зрения
-		if (center.z > 0)															// если объект перед камерой
+		if (localPos.z > 0)															// если объект перед камерой
 		{
 				
 			// GUI y runs down from the top while screen y runs up, hence Screen.height - point.y.

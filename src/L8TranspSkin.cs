@@ -189,10 +189,10 @@ public class L8TranspSkin : MonoBehaviour
 		Vector3 point = Camera.main.WorldToScreenPoint(gameObject.transform.position);
 
 		// конвертирование глобальных позиций в локальные
-		var center = Camera.main.transform.InverseTransformPoint(transform.position);
+		var localPos = Camera.main.transform.InverseTransformPoint(transform.position);
 
 		// обработка объектов, попадающих в поле зрения
-		if (center.z > 0)															// если объект перед камерой
+		if (localPos.z > 0)															// если объект перед камерой
 		{
 				
 			Rect rt = new Rect(point.x - Pushkawidth, Screen.height - point.y - Pushkaheight, 60f, 15f);

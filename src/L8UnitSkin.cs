@@ -118,16 +118,16 @@ public class L8UnitSkin : MonoBehaviour {
     
     void OnGUI() {
         GUI.skin = unitSkin;
-        Vector3 unitWorldPos = Camera.main.WorldToScreenPoint(gameObject.transform.position);
-        Vector3 onScreenPos = Camera.main.transform.InverseTransformPoint(transform.position);
+        Vector3 unitScreenPos = Camera.main.WorldToScreenPoint(gameObject.transform.position);
+        Vector3 localPos = Camera.main.transform.InverseTransformPoint(transform.position);
         // A negative z means the unit is behind the camera, where WorldToScreenPoint would give a
         // mirrored position.
-        if(onScreenPos.z > 0)  {
+        if(localPos.z > 0)  {
             // Screen y grows upward but GUI y grows downward, hence Screen.height minus y.
-            Rect unitTotal = new Rect(unitWorldPos.x - unitwidth, Screen.height - unitWorldPos.y - unitheight, 60, 15);
-            GUI.Box(new Rect(unitWorldPos.x - unitwidth, Screen.height - unitWorldPos.y - unitheight, 60 * unitHealthBarLen, 15), " ", GUI.skin.GetStyle("xpEnemy"));
+            Rect unitTotal = new Rect(unitScreenPos.x - unitwidth, Screen.height - unitScreenPos.y - unitheight, 60, 15);
+            GUI.Box(new Rect(unitScreenPos.x - unitwidth, Screen.height - unitScreenPos.y - unitheight, 60 * unitHealthBarLen, 15), " ", GUI.skin.GetStyle("xpEnemy"));
             GUI.Box(unitTotal,  " ", GUI.skin.GetStyle("bar"));
-            GUI.Label(new Rect(unitWorldPos.x - unitwidth + 20, Screen.height - unitWorldPos.y - unitheight - 20, 60, 40), " " + unitCurHealth);
+            GUI.Label(new Rect(unitScreenPos.x - unitwidth + 20, Screen.height - unitScreenPos.y - unitheight - 20, 60, 40), " " + unitCurHealth);
         }
     }
 }

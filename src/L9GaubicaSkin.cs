@@ -125,14 +125,14 @@ public class L9GaubicaSkin : MonoBehaviour {
 
     void OnGUI() {
         GUI.skin = PushkaSkin;
-        Vector3 PushkaWorldPos = Camera.main.WorldToScreenPoint(gameObject.transform.position);
-        Vector3 onScreenPos = Camera.main.transform.InverseTransformPoint(transform.position);
-        if(onScreenPos.z > 0)  {
-            Rect totalHPPushka = new Rect(PushkaWorldPos.x - Pushkawidth, Screen.height - PushkaWorldPos.y - Pushkaheight, 60, 15);
+        Vector3 PushkaScreenPos = Camera.main.WorldToScreenPoint(gameObject.transform.position);
+        Vector3 localPos = Camera.main.transform.InverseTransformPoint(transform.position);
+        if(localPos.z > 0)  {
+            Rect totalHPPushka = new Rect(PushkaScreenPos.x - Pushkawidth, Screen.height - PushkaScreenPos.y - Pushkaheight, 60, 15);
             // Bar width is 60 times the health fraction, so 50 of 200 draws 15 pixels.
-            GUI.Box(new Rect(PushkaWorldPos.x - Pushkawidth, Screen.height - PushkaWorldPos.y - Pushkaheight, 60 * PushkaHealthBarLen, 15), " ", GUI.skin.GetStyle("xpEnemy"));
+            GUI.Box(new Rect(PushkaScreenPos.x - Pushkawidth, Screen.height - PushkaScreenPos.y - Pushkaheight, 60 * PushkaHealthBarLen, 15), " ", GUI.skin.GetStyle("xpEnemy"));
             GUI.Box(totalHPPushka,  " ", GUI.skin.GetStyle("bar"));
-            GUI.Label(new Rect(PushkaWorldPos.x - Pushkawidth + 20, Screen.height - PushkaWorldPos.y - Pushkaheight - 20, 60, 40), " " + PushkaCurHealth);
+            GUI.Label(new Rect(PushkaScreenPos.x - Pushkawidth + 20, Screen.height - PushkaScreenPos.y - Pushkaheight - 20, 60, 40), " " + PushkaCurHealth);
         }
     }
 }

@@ -157,16 +157,16 @@ public class L9TranspSkin : MonoBehaviour
 	void OnGUI()
 	{
 		GUI.skin = PushkaSkin;
-        Vector3 Position_ = Camera.main.WorldToScreenPoint(gameObject.transform.position);
-        Vector3 V = Camera.main.transform.InverseTransformPoint(transform.position);
+        Vector3 screenPos = Camera.main.WorldToScreenPoint(gameObject.transform.position);
+        Vector3 localPos = Camera.main.transform.InverseTransformPoint(transform.position);
         // WorldToScreenPoint also returns points behind the camera, so only draw when in front.
-        if (V.z > 0)
+        if (localPos.z > 0)
         {
             // GUI coordinates grow downward, hence the flipped y.
-            Rect Health = new Rect(Position_.x - (Pushkawidth), Screen.height - Position_.y - (Pushkaheight), (60), (15));
-            GUI.Box(new Rect(Position_.x - (Pushkawidth), Screen.height - Position_.y - (Pushkaheight), (60 * PushkaHealthBarLen), (15)), " ", GUI.skin.GetStyle("xpEnemy"));
+            Rect Health = new Rect(screenPos.x - (Pushkawidth), Screen.height - screenPos.y - (Pushkaheight), (60), (15));
+            GUI.Box(new Rect(screenPos.x - (Pushkawidth), Screen.height - screenPos.y - (Pushkaheight), (60 * PushkaHealthBarLen), (15)), " ", GUI.skin.GetStyle("xpEnemy"));
             GUI.Box(Health, " ", GUI.skin.GetStyle("bar"));
-            GUI.Label(new Rect(Position_.x - (Pushkawidth - 20), Screen.height - Position_.y - (Pushkaheight + 20), (60), (40)), " " + PushkaCurHealth);
+            GUI.Label(new Rect(screenPos.x - (Pushkawidth - 20), Screen.height - screenPos.y - (Pushkaheight + 20), (60), (40)), " " + PushkaCurHealth);
         }
 	}
 }

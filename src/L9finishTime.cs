@@ -31,7 +31,7 @@ public class L9finishTime : MonoBehaviour {
 				{
 					PlayerPrefs.SetInt("NextLavel", CoreLavelTime);
 				}
-				// Scene index 3 is the menu.
+				// Scene index 3 is the victory screen.
 				Application.LoadLevel(3); //Level Go menu
 			}
 		}
