@@ -15,7 +15,7 @@ private Transform myTransform;
 public int moveSpeed = 3;
 public float attackMaximumDistance = 150f;
 public float attackMinimumDistance = 1f;
-public float reloadTimer = 2.5f;
+public float reloadTimer = reloadCooldown;
 public float rotationSpeed = 1.5f;
 
 public float  PushkaMaxHealth;//здоровье

@@ -20,7 +20,7 @@ public class L10TranspSkin : MonoBehaviour
     /// <summary>
     /// Starts full, so the first shot comes one cooldown after the target enters range.
     /// </summary>
-    public float reloadTimer = 2.5f;
+    public float reloadTimer = reloadCooldown;
     public float rotationSpeed = 1.5f;
 
     private Transform myTransform;

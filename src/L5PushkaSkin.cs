@@ -16,7 +16,7 @@ public class L5PushkaSkin : MonoBehaviour {
 	Transform myTransform; // Этот объект, то что надо двигать
 	public float attackMaximumDistance = 150.0f;
 	public float attackMinimumDistance = 5.0f;
-	public float reloadTimer = 2.5f;
+	public float reloadTimer = reloadCooldown;
 	public float rotationSpeed = 1.5f;
 	public float PushkaMaxHealth; //макс. здоровье пушки}
 	public float PushkaCurHealth; //тек. здоровье пушки}

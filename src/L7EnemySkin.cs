@@ -28,7 +28,7 @@ public class L7EnemySkin : MonoBehaviour {
 	public int moveSpeed = 3;
 	public float attackMaximumDistance = 150.0f;
 	public float attackMinimumDistance = 1.0f;
-	public float reloadTimer = 2.5f;
+	public float reloadTimer = reloadCooldown;
 	public float rotationSpeed = 1.5f;
 	
 	public AudioClip PushkaSoundFireEnemy;

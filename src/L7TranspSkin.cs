@@ -14,7 +14,7 @@ public class L7TranspSkin: MonoBehaviour
 	public int moveSpeed = 3;
 	public float attackMaximumDistance = 150.0f;
 	public float attackMinimumDistance = 1.0f;
-	public float reloadTimer = 2.50f;
+	public float reloadTimer = reloadCooldown;
 	public float rotationSpeed = 1.5f;
 	bool canFire = true;
 	Transform myTransform;

@@ -13,7 +13,7 @@ public class L8EnemySkin : MonoBehaviour
 	public int moveSpeed = 3;
 	public float attackMaximumDistance = 150;
 	public float attackMinimumDistance = 1;
-	public float reloadTimer = 2.5f;
+	public float reloadTimer = reloadCooldown;
 	public const float reloadCooldown = 2.5f;
 	public float rotationSpeed = 1.5f;
 	private Transform myTransform;

@@ -22,7 +22,7 @@ public class L9EnemySkin : MonoBehaviour {
     public GameObject PushkaExplFire;
     public int Pushkawidth;
     public int Pushkaheight;
-    public float reloadTimer = 2.5f;
+    public float reloadTimer = reloadCooldown;
     public GameObject PushkaMiniMap;
     public L9MoveTank Core;
     public const float reloadCooldown = 2.5f;

@@ -9,7 +9,7 @@ public class L9TranspSkin : MonoBehaviour
 	public GameObject[] targets;
 	public float attackMaximumDistance = 150f;
 	public float attackMinimumDistance = 1f;
-	public float reloadTimer = 2.5f;
+	public float reloadTimer = reloadCooldown;
 	public float rotationSpeed = 1.5f;
 	public GameObject curTarget;
 	private Transform myTransform;
